@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+Host.Start();
+string line;
+while (!Application.quitRequested && (line = Console.ReadLine()) != null)
+{
+    Host.Command(line);
+}
