@@ -13,6 +13,7 @@ public class HealthUI : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
+        SetUpHealth();
     }
 
     void SetUpHealth()
