@@ -347,6 +347,7 @@ public class PlayerManager : MonoBehaviour {
 
     void DestroyPlayer()
     {
+        Destroy(gameObject);
     }
     //helper to save typing in the animation events
     public void MoveClothesLeft()
