@@ -18,11 +18,11 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            var copy = ((GameObject)(Object)original).Clone();
-            copy.transform.position = position;
-            copy.transform.localRotation = rotation;
-            SceneManager.Send(copy, "Awake");
-            return (T)(Object)copy;
+            var copy = Instantiate(original);
+            var transform = ((GameObject)(Object)copy).transform;
+            transform.position = position;
+            transform.localRotation = rotation;
+            return copy;
         }
 
         /// <summary>Removes a game object and its children from the scene; it gets no more messages.</summary>
