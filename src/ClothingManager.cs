@@ -47,6 +47,7 @@ public class ClothingManager : MonoBehaviour {
             if (obj != this.gameObject)
             {
                 Destroy(this.gameObject);
+                return;
             }
         }
         // Keeps the manager and the players' choices alive when the fight scene replaces the
