@@ -37,7 +37,7 @@ public class HealthUI : MonoBehaviour {
         for (; i < 50; i++)
         {
             GameObject TempHealthBlock;
-            TempHealthBlock = (GameObject)Instantiate(HealthBlock, new Vector3(currentHPBarPositionX, currentHPBarPositionY), Quaternion.identity);
+            TempHealthBlock = Instantiate(HealthBlock, new Vector3(currentHPBarPositionX, currentHPBarPositionY), Quaternion.identity);
             TempHealthBlock.transform.SetParent(gameObject.transform);
             TempHealthBlock.transform.localScale = new Vector3(1, 1, 1);
             HealthBlocks[i] = TempHealthBlock;

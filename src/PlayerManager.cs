@@ -308,7 +308,7 @@ public class PlayerManager : MonoBehaviour {
             // If Leg is already the pixel version, no second copy is spawned.
             if (Leg != PixelLegs)
             {
-                GameObject tempLeg = (GameObject)Instantiate(PixelLegs);
+                GameObject tempLeg = Instantiate(PixelLegs);
 
 
                 tempLeg.transform.SetParent(gameObject.transform);
@@ -321,7 +321,7 @@ public class PlayerManager : MonoBehaviour {
             Chest.transform.position = new Vector2(ChestX, ChestY);
             if (Chest != PixelBody)
             {
-                GameObject tempBody = (GameObject)Instantiate(PixelBody);
+                GameObject tempBody = Instantiate(PixelBody);
                 tempBody.transform.SetParent(gameObject.transform);
                 tempBody.GetComponent<ClothesScript>().SetPos();
             }
@@ -333,7 +333,7 @@ public class PlayerManager : MonoBehaviour {
             Head.transform.position = new Vector2(HeadX, HeadY);
             if (Head != PixelHead)
             {
-                GameObject tempHead = (GameObject)Instantiate(PixelHead);
+                GameObject tempHead = Instantiate(PixelHead);
                 tempHead.transform.SetParent(gameObject.transform);
                 tempHead.GetComponent<ClothesScript>().SetPos();
             }
