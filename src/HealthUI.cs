@@ -20,21 +20,17 @@ public class HealthUI : MonoBehaviour {
     {
         
 
-        int i = 0;
-
-
         float currentHPBarPositionX;
         float hPBarOffsetX;
         float currentHPBarPositionY;
 
 
-        var healthbar = GetComponent<RectTransform>();
-        var pos = healthbar.transform.position;
+        var pos = GetComponent<RectTransform>().transform.position;
         currentHPBarPositionX = pos.x - GetComponent<RectTransform>().sizeDelta.x/3.85f;
         hPBarOffsetX = 3;
         currentHPBarPositionY = transform.position.y;
         //this is the width of the hpBlock which is used as an offset so that they dont overlap
-        for (; i < 50; i++)
+        for (int i = 0; i < 50; i++)
         {
             GameObject TempHealthBlock;
             TempHealthBlock = Instantiate(HealthBlock, new Vector3(currentHPBarPositionX, currentHPBarPositionY), Quaternion.identity);

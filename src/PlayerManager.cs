@@ -107,10 +107,8 @@ public class PlayerManager : MonoBehaviour {
     
     void GetRandomArm()
     {
-        int rando;
         // The integer Range excludes the upper bound, so Arm is 0 or 1.
-        rando = Random.Range(0, 2);
-        Arm = rando;
+        Arm = Random.Range(0, 2);
         GotArm = true;
     }
 	// Update is called once per frame
