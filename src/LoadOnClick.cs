@@ -4,9 +4,6 @@ using UnityEngine.UI;
 
 public class LoadOnClick : MonoBehaviour {
 
-
-	public LoadOnClick() {
-	}
 	/// <summary>
 	/// Loads the scene at whatever build index the caller passes.
 	/// </summary>
